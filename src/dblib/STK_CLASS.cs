@@ -1,0 +1,8 @@
+namespace dblib
+{
+public class STK_CLASS
+{
+    public string MsgId;
+    public string CLASS_NO;
+}
+}
