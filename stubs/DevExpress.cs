@@ -98,13 +98,14 @@ public class ASPxGridView : DataBoundControl, IPostBackEventHandler
         r.Row.RenderBeginTag(w);
         foreach (var c in Columns)
         {
-            var e = new ASPxGridViewEditorEventArgs { Column = c, Editor = new TextBox { ID = c.FieldName, Text = Eval(row, c.FieldName) } };
+            string text = Eval(row, c.FieldName);
             w.Write("<td>");
             if (!editing)
             {
-                w.WriteEncodedText(e.Editor.Text);
+                w.WriteEncodedText(text);
                 continue;
             }
+            var e = new ASPxGridViewEditorEventArgs { Column = c, Editor = new TextBox { ID = c.FieldName, Text = text } };
             CellEditorInitialize?.Invoke(this, e);
             e.Editor.RenderControl(w);
             if (edit.Errors.ContainsKey(c)) w.WriteEncodedText(edit.Errors[c]);
