@@ -74,6 +74,8 @@ public class ASPxGridView : DataBoundControl, IPostBackEventHandler
         return "<td><a href=\"" + Page.ClientScript.GetPostBackClientHyperlink(this, argument) + "\">" + text + "</a>";
     }
 
+    protected override void PerformSelect() { } // Render does the select.
+
     static string Eval(object row, string field) { return DataBinder.Eval(row, "[" + field + "]", "{0}"); }
 
     protected override void Render(HtmlTextWriter w)
