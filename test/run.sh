@@ -2,7 +2,7 @@
 cd "$(dirname "$0")/.."
 db=src/App_Data/STK.db s=127.0.0.1:8080 jar=$(mktemp) pass=0 fail=0
 url=$s/stk/STK_M02.aspx?Sel=STK_M02
-rm -f $db; make -s $db; sqlite3 $db "INSERT INTO USER_MENU VALUES('u1','STK_M02'); INSERT INTO STK_CLASS VALUES('K1','C01','One')"
+rm -f $db; make -s $db; sqlite3 $db "INSERT INTO USER_MENU VALUES('u1','STK_M02'),('u2','STK_M01'); INSERT INTO STK_CLASS VALUES('K1','C01','One')"
 echo '<%@ Page Inherits="STK_M02" %><form runat="server"><% showAlert(FindControl<ScriptManager>("s").ID); %><asp:ScriptManager ID="S" runat="server"/></form>' >src/T.aspx
 setsid make -s run >/dev/null 2>&1 & trap "kill -- -$!; rm src/T.aspx $jar" EXIT
 get() { page=$(curl -sf -b $jar -c $jar "$@" | tr -d "\n"); html=$page; }
@@ -11,7 +11,7 @@ post() { get $url -d "__EVENTTARGET=ASPxGridView1&__EVENTARGUMENT=$1&$2" --data-
 check() { grep -q "$2" <<<"$page" && ((++pass)) || { ((++fail)); echo "FAIL: $1"; }; }
 sql() { page=$(sqlite3 $db "$1"); }
 
-get $url; check "no menu: redirect" MainPage.aspx?Sel=STK_M02
+for u in "" u=u2; do get "$s/Login.aspx?$u&r=/"; get ${url%2}1; check "refused $u" MainPage.aspx?Sel=STK_M02; done
 get "$s/Login.aspx?u=u1&r=/"
 get $url; check "class listed, row lights up" "onmouseover=[^<]*<td>C01<td>One"
 post New; post Update "CLASS_NO=&CLASS_NAME="; check "empty fields" "請輸入商品分類<td>.*請輸入商品分類名稱<td>.*新增錯誤"

@@ -80,7 +80,7 @@ public class STK_M02 : System.Web.UI.Page, System.Web.SessionState.IRequiresSess
         mainfunc Main_Func = new mainfunc();
         if (Page.IsPostBack == false)
         {
-            if (Main_Func.CheckUserMenu(Session["LoginUserId"].ToString(), Request.QueryString["Sel"]) == 0)
+            if (Main_Func.CheckUserMenu(Convert.ToString(Session["LoginUserId"]), "STK_M02") == 0)
             {
                 Response.Redirect("MainPage.aspx?Sel=STK_M02");
             }
