@@ -20,8 +20,8 @@ public class STK_M02 : System.Web.UI.Page, System.Web.SessionState.IRequiresSess
     #endregion
 
     #region 参数
-    int COSNT_SUCCEED = 0;
-    int COSNT_FAILURE = 1;
+    int CONST_SUCCEED = 0;
+    int CONST_FAILURE = 1;
     #endregion
 
     #region Base
