@@ -25,11 +25,11 @@ public class STK_M02 : System.Web.UI.Page, System.Web.SessionState.IRequiresSess
     #endregion
 
     #region Base
-    protected new System.Web.Profile.DefaultProfile Profile
+    protected System.Web.Profile.DefaultProfile Profile
     {
         get { return (System.Web.Profile.DefaultProfile)Context.Profile; }
     }
-    protected new ASP.global_asax ApplicationInstance
+    protected ASP.global_asax ApplicationInstance
     {
         get { return (ASP.global_asax)Context.ApplicationInstance; }
     }
